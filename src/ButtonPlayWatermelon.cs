@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ButtonPlayWatermelon : MonoBehaviour
+{
+    /// <summary>
+    /// Receives the click message and starts the watermelon mode.
+    /// </summary>
+    void OnClick ()
+    {
+        MenuController.instance.ClickButtonWatermelonMode ();
+    }
+}
