@@ -257,6 +257,9 @@ public class GoalGameController : MonoBehaviour
 		// move the camera to next waypoint
 		MoveToWaypoint();
 		
+		// hud menu layout
+		hudController.ShowHudMenu();
+		
 		// set the game state to menu
 		gameState = EGAMESTATE.MENU;
 	}
@@ -344,6 +347,9 @@ public class GoalGameController : MonoBehaviour
 
 		// new shoot
 		NewShoot();
+
+		// hud game layout
+		hudController.ShowHudGame();
 
 		// start game state to in game
 		gameState = EGAMESTATE.INGAME;
@@ -673,6 +679,9 @@ public class GoalGameController : MonoBehaviour
 
 		// show the panel game over
 		ShowPanelGameOver();
+
+		// hud game over layout
+		hudController.ShowGameOver();
 
 		// The score is sent both as a number and as its text form; the third argument picks the
 		// leaderboard for this level and mode.

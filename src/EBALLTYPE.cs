@@ -1,0 +1,6 @@
+public enum EBALLTYPE
+{
+	DEFAULT,
+	WATERMELON,
+	CRATEWOOD
+}

@@ -1,0 +1,7 @@
+public enum EGAMESTATE
+{
+	TRANSITION,
+	MENU,
+	INGAME,
+	GAMEOVER
+}
