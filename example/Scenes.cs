@@ -96,7 +96,6 @@ public static class Scenes
 
             game.panelInGame = Make ("PanelInGame").transform;
             game.hudTextKickLeft = Label ("KickLeft", game.panelInGame);
-            Add<ButtonQuitGame> ("ButtonQuitGame", game.panelInGame);
             game.panelGameOver = Make ("PanelGameOver").transform;
             game.panelGameOverCurrentScore = Label ("GameOverScore", game.panelGameOver);
             game.panelGameOverBestScore = Label ("GameOverBestScore", game.panelGameOver);

@@ -214,7 +214,7 @@ public class GameTests : GameTest
         Assert.Equal (0, Game.scoreCurrent);
         Assert.False (Active ("PanelGameOver"));
         Assert.True (Active ("PanelInGame"));
-        Do ("click ButtonQuitGame");
+        Do ("trigger Ball GoalDeadZone", "trigger Ball GoalDeadZone", "click ButtonQuitGame");
         Assert.Equal ("Menu", Application.loadedLevelName);
 
         PlayerPrefs.SetInt ("PlayerBestScore", 0);
