@@ -132,19 +132,13 @@ namespace UnityEngine
                     Object.Destroy (go);
                 }
             }
-            pending.RemoveAll (p => p.owner.destroyed);
             loading = new List<Component> ();
             builders [level] ();
             List<Component> added = loading;
             loading = null;
             Application.loadedLevelName = level;
             running = true;
-            foreach (Component c in added) {
-                c.Send ("Awake");
-                if (c.gameObject.activeInHierarchy) {
-                    c.Send ("OnEnable");
-                }
-            }
+            added.ForEach (Added);
         }
 
         internal static void Added (Component c)
