@@ -59,6 +59,17 @@ public class CrateWoodController : MonoBehaviour
         explosionPosition.y = explosionPosition.y - 1;
         // Force 10, radius 2, upwards modifier 2.
         cratepart1.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart2.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart3.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart4.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart5.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart6.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart7.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart8.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart9.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart10.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart11.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
+        cratepart12.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
         
         // Invoked by name, so renaming HideWCrateWoodPart silently stops the reset.
         Invoke ("HideWCrateWoodPart", 1);

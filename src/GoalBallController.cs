@@ -172,9 +172,9 @@ public class GoalBallController : MonoBehaviour
     void FixedUpdate ()
     {
         if (kicked) {
-            if (!hitPost || !hitCauldron) {
+            if (!hitPost && !hitCauldron) {
                 // Wind pushes along the ball's local x on every physics step while the ball is
-                // kicked.
+                // kicked, until it hits a post or the cauldron.
                 rigidbody.AddRelativeForce (windForce, 0, 0);
             }
         }

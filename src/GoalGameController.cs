@@ -423,7 +423,7 @@ public class GoalGameController : MonoBehaviour
 	public void NewPlayerPosition()
 	{
 		// new position to move player/ball
-		playerCurrentPositionIndex = Random.Range(0,8);
+		playerCurrentPositionIndex = Random.Range(0,9);
 		
 		// move player/ball to this new position
 		playerPosition.transform.position = playerShootPositions[playerCurrentPositionIndex].position;
@@ -677,6 +677,9 @@ public class GoalGameController : MonoBehaviour
 		// hide everything during transition
 		HidePanelInGame();
 
+		// save best score if any, so the panel shows the new best
+		SaveBestScore();
+
 		// show the panel game over
 		ShowPanelGameOver();
 
@@ -731,9 +734,6 @@ public class GoalGameController : MonoBehaviour
 			{
 			}
 		}
-
-		// save best score if any
-		SaveBestScore();
 	}
 	
 	public void ShowPanelGameOver()
@@ -919,9 +919,14 @@ public class GoalGameController : MonoBehaviour
 			}
 			else if (gameLevel == EGAMELEVEL.HALLOWEEN)
 			{
-				// Halloween best is always written to the non-post key, while InitScoring reads a
-				// separate post key for post mode.
-				PlayerPrefs.SetInt("PlayerBestScoreHalloween", scoreBest);
+				if (gameMode == EGAMEMODE.POST)
+				{
+					PlayerPrefs.SetInt("PlayerBestScoreHalloweenModePost", scoreBest);
+				}
+				else
+				{
+					PlayerPrefs.SetInt("PlayerBestScoreHalloween", scoreBest);
+				}
 			}
 		}
 	}

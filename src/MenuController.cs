@@ -178,7 +178,7 @@ public class MenuController : MonoBehaviour {
 				if(counterMoreGamesStar % 15 == 1)
 				{
 						NGUITools.SetActive(buttonMoreGamesStar.gameObject,true);
-						counterMoreGamesStar = 0;
+						counterMoreGamesStar = 1;
 				}
 				else
 				{

@@ -30,7 +30,10 @@ public class PlatformController : MonoBehaviour {
 				Application.targetFrameRate = 60;
 		}
 		void OnEnable() {
-				instance = this;
+				if (instance == null)
+				{
+						instance = this;
+				}
 		}
 		
 

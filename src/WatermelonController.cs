@@ -31,6 +31,9 @@ public class WatermelonController : MonoBehaviour {
 	        // The radius is 1 and the origin sits 1 unit off along z, so a piece more than 1 unit
 	        // from that point gets no push.
 	        watermelon1.rigidbody.AddExplosionForce (60, explosionPosition, 1, 1);
+	        watermelon2.rigidbody.AddExplosionForce (60, explosionPosition, 1, 1);
+	        watermelon3.rigidbody.AddExplosionForce (60, explosionPosition, 1, 1);
+	        watermelon4.rigidbody.AddExplosionForce (60, explosionPosition, 1, 1);
 	
 	        // Invoke looks the methods up by name string, so renaming HideWatermelonSplatter or
 	        // HideWatermelonPart silently stops these calls. The splash stops at 0.5 s, before the

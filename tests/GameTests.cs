@@ -202,6 +202,18 @@ public class GameTests : GameTest
     }
 
     [Fact]
+    public void AHalloweenPostBestIsSavedUnderThePostKeyThatItIsReadFrom ()
+    {
+        PlayerPrefs.SetInt ("PlayerBestScoreHalloween", 5);
+        PlayerPrefs.SetInt ("PlayerBestScoreHalloweenModePost", 0);
+        PlayerLoop.Load ("GameLevel4");
+        Game.gameMode = EGAMEMODE.POST;
+        Do ("touch began 100 100", "collide Ball GoalCorner", "trigger Ball GoalDeadZone", "key escape");
+        Assert.Equal (1, PlayerPrefs.GetInt ("PlayerBestScoreHalloweenModePost"));
+        Assert.Equal (5, PlayerPrefs.GetInt ("PlayerBestScoreHalloween"));
+    }
+
+    [Fact]
     public void G6_ReplayQuitAndBack ()
     {
         PlayerPrefs.SetInt ("PlayerBestScore", 0);

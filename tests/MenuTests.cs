@@ -31,7 +31,10 @@ public class MenuTests : GameTest
         Assert.True (Active ("ButtonHeyzap"));
         Assert.False (Active ("ButtonGameCenter"));
         Assert.True (Active ("ButtonMoreGamesStar"));
-        Assert.Equal (0, PlayerPrefs.GetInt ("CounterMoreGamesStar"));
+        for (int visit = 1; visit <= 15; visit++) {
+            Load ("Menu");
+            Assert.Equal (visit == 15, Active ("ButtonMoreGamesStar"));
+        }
 
         PlayerPrefs.SetInt ("CounterMoreGamesStar", 3);
         Load ("Menu");
