@@ -375,7 +375,7 @@ public class GoalBallController : MonoBehaviour
             rigidbody.isKinematic = false;
             // Sideways force comes from the swipe. Height and power are fixed. The torque adds
             // spin about local x.
-            rigidbody.AddRelativeForce (x, (float)kickHeight, (float)kickPower);
+            rigidbody.AddRelativeForce (x, kickHeight, kickPower);
             rigidbody.AddRelativeTorque (-100, 0, 0);
             gameCameraFollowBall = true;
 

@@ -173,7 +173,7 @@ public class MenuController : MonoBehaviour {
 						NGUITools.SetActive(buttonMoreGames.gameObject,false);
 				}
 
-				int counterMoreGamesStar =  (int)PlayerPrefs.GetInt ("CounterMoreGamesStar",3);
+				int counterMoreGamesStar =  PlayerPrefs.GetInt ("CounterMoreGamesStar",3);
 				counterMoreGamesStar++;
 				if(counterMoreGamesStar % 15 == 1)
 				{
