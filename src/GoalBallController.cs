@@ -285,14 +285,8 @@ public class GoalBallController : MonoBehaviour
                 }
 
                 // The marker takes the ball's x and y. Its depth is fixed at z 22.
-                float posx = transform.position.x;
-
-                float posy = transform.position.y;
-
-                float posz = 22f;
-
                 if (TargetController.instance) {
-                    TargetController.instance.Show (new Vector3 (posx, posy, posz));
+                    TargetController.instance.Show (new Vector3 (transform.position.x, transform.position.y, 22f));
                 }
             }
         } else if (other.gameObject.tag == "GoalMissTarget") {
