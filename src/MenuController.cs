@@ -115,10 +115,10 @@ public class MenuController : MonoBehaviour {
 					
 				// Tween time grows with distance so the speed stays steady. For example, a spot 10
 				// units away at rate 2 takes 5 seconds.
-				float calc = Vector3.Distance(player.transform.position, menuShootPositions[currentMenuWaypoint].position) / cameraMovementRate;
+				float duration = Vector3.Distance(player.transform.position, menuShootPositions[currentMenuWaypoint].position) / cameraMovementRate;
 				iTween.MoveTo(player, iTween.Hash(
 						"position", menuShootPositions[currentMenuWaypoint],
-						"time", calc,
+						"time", duration,
 						"easetype", iTween.EaseType.easeInOutQuad,
 						"oncompletetarget", gameObject,
 						"oncomplete", "PauseAtWayPoint",
