@@ -71,11 +71,11 @@ public class CrateWoodController : MonoBehaviour
         cratepart11.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
         cratepart12.rigidbody.AddExplosionForce (10f, explosionPosition, 2, 2);
         
-        // Invoked by name, so renaming HideWCrateWoodPart silently stops the reset.
-        Invoke ("HideWCrateWoodPart", 1);
+        // Invoked by name, so renaming HideCrateWoodPart silently stops the reset.
+        Invoke ("HideCrateWoodPart", 1);
     }
 
-    public void HideWCrateWoodPart ()
+    public void HideCrateWoodPart ()
     {
         // Pieces go kinematic first so physics no longer moves them while they are placed back.
         cratepart1.rigidbody.isKinematic = true;
